@@ -22,6 +22,10 @@ namespace Devart.Data.Oracle.Vs
   [ProvideService(typeof(DdexOracleDataProvider), ServiceName = "dotConnect for Oracle Provider Object Factory")]
   internal class OracleDataProviderPackage : DataProviderPackage
   {
+    internal static readonly Guid GuidVsPackageCmd = new Guid("3B0D5C3E-6F41-4C86-9E0A-2C7D1F5A8B64");
+
+    private static DataProviderAddinHelperBase FAddinHelper;
+
     protected override async Task InitializeAsync(CancellationToken cancellationToken, IProgress<ServiceProgressData> progress)
     {
       ((IAsyncServiceContainer)this).AddService(typeof(DdexOracleDataProvider), (container, ct, serviceType) =>

@@ -13,6 +13,12 @@ namespace Devart.Data.Oracle.Vs.DDEX
   /// </summary>
   internal class OracleConnectionSupport : ConnectionSupport
   {
+    private DataViewSupport m_dataViewSupport;
+    private static DataObjectSupport ms_dataObjectSupport;
+    private static DataObjectIdentifierResolver ms_dataObjectIdentifierResolver;
+    private static DataObjectIdentifierConverter ms_objectIdentifierConverter;
+    private static DataObjectItemComparer ms_itemComparer;
+
     public OracleConnectionSupport() : base("Devart.Data.Oracle")
     {
     }
