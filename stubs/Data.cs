@@ -66,12 +66,9 @@ namespace Microsoft.VisualStudio.Data
       {
         if (stream == null)
           throw new ArgumentException("The resource " + resourceName + " is not in " + assembly.GetName().Name + ".");
-        Document = new XmlDocument();
-        Document.Load(stream);
+        new XmlDocument().Load(stream);
       }
     }
-
-    public XmlDocument Document { get; }
   }
 
   public class DataViewSupport : DataXmlSupport
@@ -140,10 +137,8 @@ namespace Microsoft.VisualStudio.Data.AdoDotNet
   {
     public AdoDotNetConnectionSupport(string providerInvariantName)
     {
-      ProviderInvariantName = providerInvariantName;
     }
 
-    public string ProviderInvariantName { get; }
     public object Site { get; set; }
     public virtual string ConnectionString { get; set; }
 
