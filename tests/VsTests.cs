@@ -139,11 +139,12 @@ namespace Tests
       Assert.IsType<OracleDataObjectIdentifierResolver>(a.GetService(typeof(DataObjectIdentifierResolver)));
       Assert.IsType<OracleDataObjectIdentifierConverter>(a.GetService(typeof(DataObjectIdentifierConverter)));
       Assert.IsType<OracleDataObjectItemComparer>(a.GetService(typeof(DataObjectItemComparer)));
-      foreach (Type shared in new[] { typeof(DataObjectIdentifierResolver), typeof(DataObjectIdentifierConverter), typeof(DataObjectItemComparer) })
+      foreach (Type bound in new[] { typeof(DataObjectIdentifierResolver), typeof(DataObjectIdentifierConverter), typeof(DataObjectItemComparer) })
       {
-        var service = (DataConnectionService)b.GetService(shared);
-        Assert.Same(a.GetService(shared), service);
-        Assert.NotSame(second, service.Connection);
+        var service = (DataConnectionService)b.GetService(bound);
+        Assert.Same(service, b.GetService(bound));
+        Assert.Same(second, service.Connection);
+        Assert.Same(first, ((DataConnectionService)a.GetService(bound)).Connection);
       }
 
       var information = Assert.IsType<OracleDataSourceInformation>(b.GetService(typeof(DataSourceInformation)));

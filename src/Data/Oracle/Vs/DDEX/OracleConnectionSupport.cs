@@ -15,9 +15,9 @@ namespace Devart.Data.Oracle.Vs.DDEX
   {
     private DataViewSupport m_dataViewSupport;
     private static DataObjectSupport ms_dataObjectSupport;
-    private static DataObjectIdentifierResolver ms_dataObjectIdentifierResolver;
-    private static DataObjectIdentifierConverter ms_objectIdentifierConverter;
-    private static DataObjectItemComparer ms_itemComparer;
+    private DataObjectIdentifierResolver m_dataObjectIdentifierResolver;
+    private DataObjectIdentifierConverter m_objectIdentifierConverter;
+    private DataObjectItemComparer m_itemComparer;
 
     public OracleConnectionSupport() : base("Devart.Data.Oracle")
     {
@@ -30,8 +30,8 @@ namespace Devart.Data.Oracle.Vs.DDEX
 
     protected override object GetServiceImpl(Type serviceType)
     {
-      // The view support is cached per instance, while the object services below are held in
-      // static fields shared by every connection.
+      // The view support and the services bound to the connection are cached per instance, while
+      // the object support is held in a static field shared by every connection.
       if (serviceType == typeof(DataViewSupport))
       {
         if (this.m_dataViewSupport == null)
@@ -46,23 +46,21 @@ namespace Devart.Data.Oracle.Vs.DDEX
       }
       if (serviceType == typeof(DataObjectIdentifierResolver))
       {
-        // Built from the Site of whichever connection asks first; later connections get that same
-        // resolver, bound to the first connection.
-        if (OracleConnectionSupport.ms_dataObjectIdentifierResolver == null)
-          OracleConnectionSupport.ms_dataObjectIdentifierResolver = (DataObjectIdentifierResolver) new OracleDataObjectIdentifierResolver(this.Site as DataConnection);
-        return (object) OracleConnectionSupport.ms_dataObjectIdentifierResolver;
+        if (this.m_dataObjectIdentifierResolver == null)
+          this.m_dataObjectIdentifierResolver = (DataObjectIdentifierResolver) new OracleDataObjectIdentifierResolver(this.Site as DataConnection);
+        return (object) this.m_dataObjectIdentifierResolver;
       }
       if (serviceType == typeof(DataObjectIdentifierConverter))
       {
-        if (OracleConnectionSupport.ms_objectIdentifierConverter == null)
-          OracleConnectionSupport.ms_objectIdentifierConverter = (DataObjectIdentifierConverter) new OracleDataObjectIdentifierConverter(this.Site as DataConnection);
-        return (object) OracleConnectionSupport.ms_objectIdentifierConverter;
+        if (this.m_objectIdentifierConverter == null)
+          this.m_objectIdentifierConverter = (DataObjectIdentifierConverter) new OracleDataObjectIdentifierConverter(this.Site as DataConnection);
+        return (object) this.m_objectIdentifierConverter;
       }
       if (serviceType == typeof(DataObjectItemComparer))
       {
-        if (OracleConnectionSupport.ms_itemComparer == null)
-          OracleConnectionSupport.ms_itemComparer = (DataObjectItemComparer) new OracleDataObjectItemComparer(this.Site as DataConnection);
-        return (object) OracleConnectionSupport.ms_itemComparer;
+        if (this.m_itemComparer == null)
+          this.m_itemComparer = (DataObjectItemComparer) new OracleDataObjectItemComparer(this.Site as DataConnection);
+        return (object) this.m_itemComparer;
       }
       // Any service type not matched above falls through to the base class.
       return base.GetServiceImpl(serviceType);
@@ -76,7 +74,7 @@ namespace Devart.Data.Oracle.Vs.DDEX
 
     protected override DataObjectIdentifierConverter CreateObjectIdentifierConverter()
     {
-      // Unlike the shared converter handed out by GetServiceImpl, this returns a fresh converter
+      // Unlike the converter cached by GetServiceImpl, this returns a fresh converter
       // for the current Site.
       return (DataObjectIdentifierConverter) new OracleDataObjectIdentifierConverter(this.Site as DataConnection);
     }
