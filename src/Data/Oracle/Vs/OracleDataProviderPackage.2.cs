@@ -53,9 +53,9 @@ namespace Devart.Data.Oracle.Vs
     private object CreateService(IServiceContainer container, Type serviceType)
     {
       if (serviceType == typeof(OracleProviderObjectFactory))
-        return (object) new OracleProviderObjectFactory();
+        return new OracleProviderObjectFactory();
       // Any type other than the factory yields null, so the container supplies no instance for it.
-      return (object) null;
+      return null;
     }
 
     private void OnOpScriptCommand(object sender, EventArgs e)
@@ -73,7 +73,7 @@ namespace Devart.Data.Oracle.Vs
         // Created once and shared by all instances; the static file name helpers read this field
         // and return null until it is set.
         if (OracleDataProviderPackage.ms_addinHelper == null)
-          OracleDataProviderPackage.ms_addinHelper = (AddinHelper) new OracleAddinHelper();
+          OracleDataProviderPackage.ms_addinHelper = new OracleAddinHelper();
         return OracleDataProviderPackage.ms_addinHelper;
       }
     }
@@ -116,7 +116,7 @@ namespace Devart.Data.Oracle.Vs
       // active document the result is null.
       if (OracleDataProviderPackage.ms_addinHelper != null && OracleDataProviderPackage.ms_addinHelper.GetApplicationObject() != null && OracleDataProviderPackage.ms_addinHelper.GetApplicationObject().ActiveDocument != null)
         return OracleDataProviderPackage.ms_addinHelper.GetApplicationObject().ActiveDocument.FullName;
-      return (string) null;
+      return null;
     }
 
     internal static string GetActiveSQlFileName()
@@ -125,7 +125,7 @@ namespace Devart.Data.Oracle.Vs
       // even when a document is open.
       if (OracleDataProviderPackage.ms_addinHelper != null && OracleDataProviderPackage.ms_addinHelper.GetApplicationObject() != null && (OracleDataProviderPackage.ms_addinHelper.GetApplicationObject().ActiveWindow != null && OracleDataProviderPackage.ms_addinHelper.GetApplicationObject().ActiveWindow.Document != null))
         return OracleDataProviderPackage.ms_addinHelper.GetApplicationObject().ActiveWindow.Document.FullName;
-      return (string) null;
+      return null;
     }
 
     protected override string ProductShortName

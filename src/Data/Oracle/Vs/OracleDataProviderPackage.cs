@@ -17,8 +17,8 @@ namespace Devart.Data.Oracle.Vs
   [ComVisible(true)]
   [PackageRegistration(UseManagedResourcesOnly = true, AllowsBackgroundLoading = true)]
   [Guid("7A24CFC5-F408-4574-8B07-078DFE413305")]
-  [ProvideMenuResource((short)1000, (short)1)]
-  [ProvideLoadKey("Standard", "5.00", "dotConnect for Oracle", "Devart", (short)1006)]
+  [ProvideMenuResource(1000, 1)]
+  [ProvideLoadKey("Standard", "5.00", "dotConnect for Oracle", "Devart", 1006)]
   [ProvideService(typeof(DdexOracleDataProvider), ServiceName = "dotConnect for Oracle Provider Object Factory")]
   internal class OracleDataProviderPackage : DataProviderPackage
   {
@@ -77,18 +77,18 @@ namespace Devart.Data.Oracle.Vs
     {
       // The application object is fetched again for every check, so each step needs a null test;
       // null is returned whenever no helper exists yet, the host is not a DTE, or nothing is open.
-      if (FAddinHelper != null && (((OracleAddinHelper)FAddinHelper).GetApplication() as EnvDTE.DTE) != null && (((OracleAddinHelper)FAddinHelper).GetApplication() as EnvDTE.DTE).ActiveDocument != null)
-        return (((OracleAddinHelper)FAddinHelper).GetApplication() as EnvDTE.DTE).ActiveDocument.FullName;
+      if (FAddinHelper != null && FAddinHelper.GetApplication() != null && FAddinHelper.GetApplication().ActiveDocument != null)
+        return FAddinHelper.GetApplication().ActiveDocument.FullName;
       return null;
     }
     internal static string GetActiveWindow()
     {
       // Same pattern as GetActiveDocument, but this reads the document behind the active window,
       // which is null for tool windows.
-      if (FAddinHelper != null && (((OracleAddinHelper)FAddinHelper).GetApplication() as EnvDTE.DTE) != null &&
-        (((OracleAddinHelper)FAddinHelper).GetApplication() as EnvDTE.DTE).ActiveWindow != null &&
-        (((OracleAddinHelper)FAddinHelper).GetApplication() as EnvDTE.DTE).ActiveWindow.Document != null)
-        return (((OracleAddinHelper)FAddinHelper).GetApplication() as EnvDTE.DTE).ActiveWindow.Document.FullName;
+      if (FAddinHelper != null && FAddinHelper.GetApplication() != null &&
+        FAddinHelper.GetApplication().ActiveWindow != null &&
+        FAddinHelper.GetApplication().ActiveWindow.Document != null)
+        return FAddinHelper.GetApplication().ActiveWindow.Document.FullName;
       return null;
     }
 

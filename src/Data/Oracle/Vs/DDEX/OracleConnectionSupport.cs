@@ -35,32 +35,32 @@ namespace Devart.Data.Oracle.Vs.DDEX
       if (serviceType == typeof(DataViewSupport))
       {
         if (this.m_dataViewSupport == null)
-          this.m_dataViewSupport = (DataViewSupport) new OracleDataViewSupport();
-        return (object) this.m_dataViewSupport;
+          this.m_dataViewSupport = new OracleDataViewSupport();
+        return this.m_dataViewSupport;
       }
       if (serviceType == typeof(DataObjectSupport))
       {
         if (OracleConnectionSupport.ms_dataObjectSupport == null)
-          OracleConnectionSupport.ms_dataObjectSupport = (DataObjectSupport) new OracleDataObjectSupport();
-        return (object) OracleConnectionSupport.ms_dataObjectSupport;
+          OracleConnectionSupport.ms_dataObjectSupport = new OracleDataObjectSupport();
+        return OracleConnectionSupport.ms_dataObjectSupport;
       }
       if (serviceType == typeof(DataObjectIdentifierResolver))
       {
         if (this.m_dataObjectIdentifierResolver == null)
-          this.m_dataObjectIdentifierResolver = (DataObjectIdentifierResolver) new OracleDataObjectIdentifierResolver(this.Site as DataConnection);
-        return (object) this.m_dataObjectIdentifierResolver;
+          this.m_dataObjectIdentifierResolver = new OracleDataObjectIdentifierResolver(this.Site as DataConnection);
+        return this.m_dataObjectIdentifierResolver;
       }
       if (serviceType == typeof(DataObjectIdentifierConverter))
       {
         if (this.m_objectIdentifierConverter == null)
-          this.m_objectIdentifierConverter = (DataObjectIdentifierConverter) new OracleDataObjectIdentifierConverter(this.Site as DataConnection);
-        return (object) this.m_objectIdentifierConverter;
+          this.m_objectIdentifierConverter = new OracleDataObjectIdentifierConverter(this.Site as DataConnection);
+        return this.m_objectIdentifierConverter;
       }
       if (serviceType == typeof(DataObjectItemComparer))
       {
         if (this.m_itemComparer == null)
-          this.m_itemComparer = (DataObjectItemComparer) new OracleDataObjectItemComparer(this.Site as DataConnection);
-        return (object) this.m_itemComparer;
+          this.m_itemComparer = new OracleDataObjectItemComparer(this.Site as DataConnection);
+        return this.m_itemComparer;
       }
       // Any service type not matched above falls through to the base class.
       return base.GetServiceImpl(serviceType);
@@ -69,14 +69,14 @@ namespace Devart.Data.Oracle.Vs.DDEX
     protected override DataSourceInformation CreateDataSourceInformation()
     {
       // A new source information object is made on each call rather than cached.
-      return (DataSourceInformation) new OracleDataSourceInformation(this.Site as DataConnection);
+      return new OracleDataSourceInformation(this.Site as DataConnection);
     }
 
     protected override DataObjectIdentifierConverter CreateObjectIdentifierConverter()
     {
       // Unlike the converter cached by GetServiceImpl, this returns a fresh converter
       // for the current Site.
-      return (DataObjectIdentifierConverter) new OracleDataObjectIdentifierConverter(this.Site as DataConnection);
+      return new OracleDataObjectIdentifierConverter(this.Site as DataConnection);
     }
   }
 }
