@@ -3,7 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 
 using Microsoft.VisualStudio.Shell;
-using DdexOracleDataProvider = Devart.Data.Oracle.Vs.DDEX.OracleProviderObjectFactory;
+using Devart.Data.Oracle.Vs.DDEX;
 using System.ComponentModel.Design;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
@@ -19,7 +19,7 @@ namespace Devart.Data.Oracle.Vs
   [Guid("7A24CFC5-F408-4574-8B07-078DFE413305")]
   [ProvideMenuResource(1000, 1)]
   [ProvideLoadKey("Standard", "5.00", "dotConnect for Oracle", "Devart", 1006)]
-  [ProvideService(typeof(DdexOracleDataProvider), ServiceName = "dotConnect for Oracle Provider Object Factory")]
+  [ProvideService(typeof(OracleProviderObjectFactory), ServiceName = "dotConnect for Oracle Provider Object Factory")]
   internal class OracleDataProviderPackage : DataProviderPackage
   {
     internal static readonly Guid GuidVsPackageCmd = new Guid("3B0D5C3E-6F41-4C86-9E0A-2C7D1F5A8B64");
@@ -28,8 +28,8 @@ namespace Devart.Data.Oracle.Vs
 
     protected override async Task InitializeAsync(CancellationToken cancellationToken, IProgress<ServiceProgressData> progress)
     {
-      ((IAsyncServiceContainer)this).AddService(typeof(DdexOracleDataProvider), (container, ct, serviceType) =>
-        Task.FromResult<object>(serviceType == typeof(DdexOracleDataProvider) ? new DdexOracleDataProvider() : null), true);
+      ((IAsyncServiceContainer)this).AddService(typeof(OracleProviderObjectFactory), (container, ct, serviceType) =>
+        Task.FromResult<object>(serviceType == typeof(OracleProviderObjectFactory) ? new OracleProviderObjectFactory() : null), true);
 
       // The factory service is registered before base initialization so anything the base set-up
       // requests through the service container can already resolve it.
