@@ -51,15 +51,15 @@ namespace Devart.Common.Design.WizardBase
 		}
     
     /// <summary>
-    /// Returns next page after later.
+    /// Returns the page after the given page.
     /// </summary>
-    /// <param name="later">later</param>
+    /// <param name="page">a page of the wizard</param>
     /// <returns>next WizardPage</returns>
-		public WizardPageBase GetNextPage(WizardPageBase later)
+		public WizardPageBase GetNextPage(WizardPageBase page)
 		{
 			// curPage ends at the returned page's index. It stays at the page's own index when it
 			// is the last page, and becomes -1 when the page is not in the list.
-			curPage=arrPages.IndexOf(later);
+			curPage=arrPages.IndexOf(page);
 			if(curPage!=-1)
 				if(arrPages.Count>curPage+1)
 					return (WizardPageBase)arrPages[++curPage];
@@ -70,13 +70,13 @@ namespace Devart.Common.Design.WizardBase
 		}
 
     /// <summary>
-    /// Returns page before wated wizard page.
+    /// Returns the page before the given page.
     /// </summary>
-    /// <param name="later">later</param>
+    /// <param name="page">a page of the wizard</param>
     /// <returns>previous WizardPage</returns>
-		public WizardPageBase GetPrevPage(WizardPageBase later)
+		public WizardPageBase GetPrevPage(WizardPageBase page)
 		{
-			curPage=arrPages.IndexOf(later);
+			curPage=arrPages.IndexOf(page);
 			// The first page and pages missing from the list both have no previous page.
 			if(curPage>0)
         return (WizardPageBase)arrPages[--curPage];
