@@ -40,7 +40,7 @@ namespace Devart.Common.Vs
     protected override Task InitializeAsync(CancellationToken cancellationToken, IProgress<ServiceProgressData> progress)
     {
       // Creates the add-in helper that the static document and window helpers read.
-      DataProviderAddinHelperBase addinHelper = AddinHelper;
+      _ = AddinHelper;
       return base.InitializeAsync(cancellationToken, progress);
     }
 
